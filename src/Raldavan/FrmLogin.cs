@@ -62,6 +62,7 @@ namespace Raldavan
             DefaultImage= Raldavan.Properties.Resources.btn_Login;
 
             InitializeComponent();
+            Application.ThreadException += new ThreadExceptionEventHandler(this.Application_ThreadException);
             base.Load += new EventHandler(FrmLogin_Load);
             base.Shown += new EventHandler(FrmLogin_Shown);
             Init_Control();
