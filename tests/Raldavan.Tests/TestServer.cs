@@ -1,12 +1,16 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.CSharp;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -71,6 +75,11 @@ namespace Raldavan.Tests
         }
 
         private static bool cleanAtExit;
+        private static System.Windows.Forms.Timer boxCloser;
+        private static byte[] standIn;
+
+        /// <summary>The text of each message box shown since Reset; each is closed as it shows.</summary>
+        public static readonly List<string> Messages = new List<string>();
 
         /// <summary>
         /// Makes the test's thread a window thread, and empties the folders and files beside the
@@ -81,12 +90,41 @@ namespace Raldavan.Tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Directory.SetCurrentDirectory(Application.StartupPath);
             Clean(true);
+            Messages.Clear();
+            if (boxCloser != null)
+                boxCloser.Dispose();
+            boxCloser = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
+            boxCloser.Tick += delegate
+            {
+                foreach (Form box in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (box.GetType().Name != "MessageBoxForm")
+                        continue;
+                    Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
             if (!cleanAtExit)
                 AppDomain.CurrentDomain.DomainUnload += (s, e) => Clean(false);
             cleanAtExit = true;
         }
 
-        private static void Clean(bool create)
+        /// <summary>A program that writes the arguments it was started with to args.txt beside itself.</summary>
+        public static byte[] StandInExe()
+        {
+            if (standIn == null)
+            {
+                string path = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid() + ".exe");
+                CompilerParameters options = new CompilerParameters { GenerateExecutable = true, OutputAssembly = path };
+                new CSharpCodeProvider().CompileAssemblyFromSource(options, "class P { static void Main(string[] a) { System.IO.File.WriteAllText("
+                    + "System.AppDomain.CurrentDomain.BaseDirectory + \"/args.txt\", string.Join(\" \", a)); } }");
+                standIn = File.ReadAllBytes(path);
+                File.Delete(path);
+            }
+            return standIn;
+        }
+
+        public static void Clean(bool create)
         {
             foreach (string dir in new[] { "config", "games", "pic", "tmp", "ad" })
             {
