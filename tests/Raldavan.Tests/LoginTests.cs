@@ -46,7 +46,7 @@ namespace Raldavan.Tests
             server.Dispose();
         }
 
-        private static byte[] Png()
+        internal static byte[] Png()
         {
             using (MemoryStream ms = new MemoryStream())
             {
