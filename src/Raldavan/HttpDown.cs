@@ -21,7 +21,7 @@ namespace Raldavan
         public string SavePath;                         //下载完成后的文件
         public string FileName;
         public object o;
-        public bool Async;
+        public bool Async;                              //下载总是异步进行
         public int ProgressPercentage;
         public string ErrCode;                          //null 表示成功
         public DownFileCallBack DownloadProgressChanged;
@@ -52,35 +52,18 @@ namespace Raldavan
         public static void StartDownLoad(SynFileInfo info)
         {
             WebClient client = new WebClient();
-            if (info.Async)
+            client.DownloadProgressChanged += delegate(object sender, DownloadProgressChangedEventArgs e)
             {
-                client.DownloadProgressChanged += delegate(object sender, DownloadProgressChangedEventArgs e)
-                {
-                    info.ProgressPercentage = e.ProgressPercentage;
-                    if (info.DownloadProgressChanged != null)
-                        info.DownloadProgressChanged(info);
-                };
-                client.DownloadFileCompleted += delegate(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
-                {
-                    client.Dispose();
-                    DownFinish(info, e.Error);
-                };
-                client.DownloadFileAsync(new Uri(info.DownPath), info.tmpPath);
-            }
-            else
+                info.ProgressPercentage = e.ProgressPercentage;
+                if (info.DownloadProgressChanged != null)
+                    info.DownloadProgressChanged(info);
+            };
+            client.DownloadFileCompleted += delegate(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
             {
-                Exception error = null;
-                try
-                {
-                    client.DownloadFile(info.DownPath, info.tmpPath);
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
                 client.Dispose();
-                DownFinish(info, error);
-            }
+                DownFinish(info, e.Error);
+            };
+            client.DownloadFileAsync(new Uri(info.DownPath), info.tmpPath);
         }
 
         //把临时文件移到保存位置，再通知调用者
