@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Raldavan.Tests
@@ -61,6 +64,34 @@ namespace Raldavan.Tests
             game.GameState = 0;
             Assert.Equal(100, game.GameState);
             Assert.Equal(new[] { 1, 1, 1, 1, 1 }, changes);
+        }
+
+        [Fact]
+        public void RoundFormPainter_CutsEveryCorner_AndTakesOnlyItsOwnSender()
+        {
+            Form main = new Form { FormBorderStyle = FormBorderStyle.None, Size = new Size(800, 560) };
+            GameBtn btn = new GameBtn { Size = new Size(130, 36) };
+            Form small = new Form { FormBorderStyle = FormBorderStyle.None, Size = new Size(200, 100) };
+            RoundFormPainter.Paint(main, null);
+            RoundFormPainter.PaintBtn(btn, null);
+            RoundFormPainter.Paint2(small, null);
+            // Down the left and right edges, each corner is cut 5 pixels deep for the main window, 3 for the others.
+            foreach (Tuple<Control, int> cut in new[] { Tuple.Create<Control, int>(main, 5), Tuple.Create<Control, int>(btn, 3), Tuple.Create<Control, int>(small, 3) })
+            {
+                Region region = cut.Item1.Region;
+                int w = cut.Item1.Width, h = cut.Item1.Height;
+                foreach (int x in new[] { 0, w - 1 })
+                {
+                    for (int d = 0; d <= cut.Item2; d++)
+                    {
+                        Assert.Equal(d == cut.Item2, region.IsVisible(x, d));
+                        Assert.Equal(d == cut.Item2, region.IsVisible(x, h - 1 - d));
+                    }
+                }
+                Assert.True(region.IsVisible(w / 2, h / 2));
+            }
+            Assert.Throws<InvalidCastException>(() => RoundFormPainter.Paint(btn, null));
+            Assert.Throws<InvalidCastException>(() => RoundFormPainter.PaintBtn(main, null));
         }
     }
 }
