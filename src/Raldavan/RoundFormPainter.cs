@@ -45,6 +45,7 @@ namespace Raldavan
             GraphicsPath gp = new GraphicsPath();
             gp.AddPolygon(mPoints);
             form.Region = new Region(gp);
+            gp.Dispose();
         }
         /// <summary>
         /// Same idea with corners cut over 3 pixels. Repeated points only add zero-length edges.
@@ -56,10 +57,10 @@ namespace Raldavan
             int width = form.Width;
             int height = form.Height;
             points.Add(new Point(0, 3)); points.Add(new Point(1, 3));
-            points.Add(new Point(1, 0)); points.Add(new Point(3, 1));
+            points.Add(new Point(1, 3)); points.Add(new Point(3, 1));
             points.Add(new Point(3, 1)); points.Add(new Point(3, 0));
             points.Add(new Point(width - 3, 0)); points.Add(new Point(width - 3, 1));
-            points.Add(new Point(width - 3, 1)); points.Add(new Point(width - 1, 0));
+            points.Add(new Point(width - 3, 1)); points.Add(new Point(width - 1, 3));
             points.Add(new Point(width - 1, 3)); points.Add(new Point(width, 3));
             points.Add(new Point(width, height - 3)); points.Add(new Point(width - 1, height - 3));
             points.Add(new Point(width - 1, height - 3)); points.Add(new Point(width - 3, height - 1));
@@ -71,6 +72,7 @@ namespace Raldavan
             GraphicsPath gp = new GraphicsPath();
             gp.AddPolygon(mPoints);
             form.Region = new Region(gp);
+            gp.Dispose();
         }
         /// <summary>
         /// Applies the 3-pixel corner cut to a GameBtn; any other sender throws
@@ -99,6 +101,7 @@ namespace Raldavan
             GraphicsPath gp = new GraphicsPath();
             gp.AddPolygon(mPoints);
             form.Region = new Region(gp);
+            gp.Dispose();
         }
     }
 }

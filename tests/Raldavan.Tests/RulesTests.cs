@@ -88,6 +88,8 @@ namespace Raldavan.Tests
                         Assert.Equal(d == cut.Item2, region.IsVisible(x, h - 1 - d));
                     }
                 }
+                // Along the top row the second pixel from each end is cut too.
+                Assert.False(region.IsVisible(1, 0) || region.IsVisible(w - 2, 0));
                 Assert.True(region.IsVisible(w / 2, h / 2));
             }
             Assert.Throws<InvalidCastException>(() => RoundFormPainter.Paint(btn, null));
