@@ -95,7 +95,7 @@ namespace Raldavan
             {
                 if (LoginState == 0)
                 {
-                    string userid = this.cmbUserid.Text;
+                    string userid = this.cmbUserid.Text.Trim();
                     string pwd = this.TxtPwd.Text;
                     if (!CheckUserid(userid))
                     {
@@ -266,7 +266,7 @@ namespace Raldavan
             if (Config.userList != null)
             {
                 string data = XMlDesSer.XmlSerialize<LocalUser>(Config.userList);
-                FileStream fs = new FileStream(tmpPath, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(tmpPath, FileMode.Create);
                 UTF8Encoding encoding = new UTF8Encoding(true);
                 byte[] bytes = encoding.GetBytes(data);
                 fs.Write(bytes, 0, bytes.Length);
@@ -369,6 +369,7 @@ namespace Raldavan
                 {
                     MessageBox.Show("您的大厅程序被破坏,请重新下载!");
                     Application.Exit();
+                    return;
                 }
                 SynStringInfo data = new SynStringInfo();
                 Random rd = new Random();

@@ -119,10 +119,11 @@ namespace Raldavan
             this.InitializeComponent();
             this.labGameName.BackColor = Color.Transparent;
             // 简单提示框初始化
-            this.tip = new ToolTip();
+            this.components = new Container();
+            this.tip = new ToolTip(this.components);
             this.tip.ShowAlways = true;
 
-            this.StartTip = new ToolTip();
+            this.StartTip = new ToolTip(this.components);
             this.StartTip.ShowAlways = true;
             this.StartTip.SetToolTip(this.labGameName, "立即游戏");
         }

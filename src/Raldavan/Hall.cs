@@ -386,7 +386,7 @@ namespace Raldavan
                 for (int i = 0; i < games.Count; i++)
                     clt.GameidList.Add(games[i].GameID);
                 string clt_str = XMlDesSer.XmlSerialize(clt);
-                FileStream file_stream = new FileStream(tmp_path, FileMode.OpenOrCreate);
+                FileStream file_stream = new FileStream(tmp_path, FileMode.Create);
                 byte[] writer = new UTF8Encoding(true).GetBytes(clt_str);
                 file_stream.Write(writer, 0, writer.Length);
                 file_stream.Close();
