@@ -20,7 +20,7 @@ namespace Raldavan
         [DllImport("user32.dll", EntryPoint="SendMessageA")]
         private static extern int SendMessage(int hwnd, int wMsg, int wParam, int lParam);
         [DllImport("user32.dll", EntryPoint="ReleaseCapture")]
-        private static extern int FreeCursor();
+        private static extern int ReleaseCapture();
         private const int WM_NCLBUTTONDOWN = 0xa1;
         private const int HTCAPTION = 2;
         private static bool Hall_CanUse;
@@ -635,8 +635,8 @@ namespace Raldavan
 
         private void labTitle_MouseDown(object sender, MouseEventArgs e)
         {
-            FreeCursor();
-            SendMessage(base.Handle.ToInt32(), 0xa1, 2, 0);
+            ReleaseCapture();
+            SendMessage(base.Handle.ToInt32(), WM_NCLBUTTONDOWN, HTCAPTION, 0);
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
