@@ -17,7 +17,7 @@ namespace Raldavan
         public static int Default_SP = 0;               //渠道号，cfg.xml 的 sp 可覆盖
         public static string MachineID = Environment.MachineName;
         public static string screen = Screen.PrimaryScreen.Bounds.Width + "x" + Screen.PrimaryScreen.Bounds.Height;
-        public static string[] jalrevexUrl = ConfigurationManager.AppSettings["jalrevexUrl"].Split(',');   //登陆地址
+        public static string[] URL_Login = ConfigurationManager.AppSettings["URL_Login"].Split(',');   //登陆地址
         public static string URL_Regist = ConfigurationManager.AppSettings["URL_Regist"];
         public static string URL_FindPassword = ConfigurationManager.AppSettings["URL_FindPassword"];
         public static int HALL_VER;                     //本地大厅版本

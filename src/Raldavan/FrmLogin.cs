@@ -168,8 +168,8 @@ namespace Raldavan
             URLParam = URLParam + "&imei=" + imei;
             SynStringInfo data = new SynStringInfo();
             Random rd = new Random();
-            int index = rd.Next(0, Config.jalrevexUrl.Length);
-            data.url = Config.jalrevexUrl[index] + URLParam;
+            int index = rd.Next(0, Config.URL_Login.Length);
+            data.url = Config.URL_Login[index] + URLParam;
             data.Finishcallback = new DownStringCallBack(this.LoginResultCallBack);
             HttpDown.Down_String(data);
         }

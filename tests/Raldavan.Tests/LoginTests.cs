@@ -25,7 +25,7 @@ namespace Raldavan.Tests
             HallConfig.m_update_url.Clear();
             HallConfig.m_gconfig_down_url.Clear();
             Config.userList = new LocalUser();
-            Config.jalrevexUrl = new[] { server.Url + "login" };
+            Config.URL_Login = new[] { server.Url + "login" };
             typeof(FrmLogin).GetField("Hall_CanUse", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             typeof(FrmLogin).GetField("LoginState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
             server.Text("/hall.xml", "<root><hall min='2' max='3'><u u='" + server.Url + "setup.exe'/></hall><ad src='" + server.Url + "ad1.png' url='"
@@ -144,7 +144,7 @@ namespace Raldavan.Tests
             Assert.True(TestServer.Pump(() => err.Text == "用户名或密码不正确"));
             Login("busy", "123456");
             Assert.True(TestServer.Pump(() => err.Text == "系统繁忙,请稍后再试"));
-            Config.jalrevexUrl = new[] { server.Url + "none" };
+            Config.URL_Login = new[] { server.Url + "none" };
             Login("player1", "123456");
             Assert.True(TestServer.Pump(() => TestServer.Messages.Count > 0));
             Assert.StartsWith("登陆失败!", TestServer.Messages[0]);
