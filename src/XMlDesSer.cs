@@ -39,8 +39,7 @@ public class XMlDesSer
             {
                 try
                 {
-                    Object o = serializer.Deserialize(reader);
-                    obj = (T)o;
+                    obj = (T)serializer.Deserialize(reader);
                 }
                 catch (Exception)
                 {
